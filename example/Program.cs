@@ -1,0 +1,80 @@
+// Unity's part: starts the build at its first scene and runs the frame loop, fed by one command a line on
+// standard input (a number of frames, a button handler's name, shoot or gizmos).
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+    static int frame;
+
+    public static void Main()
+    {
+        Scenes.Open(0);
+        string line;
+        while (!PlayerLoop.Quit && (line = Console.ReadLine()) != null) Do(line.Trim());
+    }
+
+    /// <summary>Carries out one command of the input and prints the state after it.</summary>
+    public static void Do(string command)
+    {
+        int frames;
+        if (int.TryParse(command, out frames)) { }
+        else if (command == "gizmos") PlayerLoop.Send("OnDrawGizmos");
+        // A click or a shot is taken within a frame, whose Updates then follow.
+        else if (command == "shoot" ? Shoot() : Press(command)) frames = 1;
+        else
+        {
+            Console.WriteLine("no such command or button here: " + command);
+            return;
+        }
+        // A long run also shows its state once each second of frames.
+        for (int i = 1; i <= frames && !PlayerLoop.Quit; i++)
+        {
+            PlayerLoop.Step();
+            frame++;
+            if (i % 60 == 0 && i < frames) Show();
+        }
+        Show();
+    }
+
+    // A button's click: the handler of that name on the scene's script that has it.
+    static bool Press(string handler)
+    {
+        foreach (GameObject o in PlayerLoop.objects.ToArray())
+        {
+            foreach (MonoBehaviour script in o.parts.OfType<MonoBehaviour>())
+            {
+                MethodInfo method = script.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                if (method == null) continue;
+                method.Invoke(script, null);
+                return true;
+            }
+        }
+        return false;
+    }
+
+    static GameObject[] Lions() { return PlayerLoop.objects.Where(o => o.active && o.GetComponent<NavMeshAgent>() != null).ToArray(); }
+
+    // The player's gun, another asset: a hit adds 1 to Bullet of the nearest living lion.
+    static bool Shoot()
+    {
+        GameObject manager = GameObject.Find("GameManager");
+        Vector3 player = manager ? manager.GetComponent<GameManager>().Player.transform.position : new Vector3();
+        dynamic target = Lions().Select(o => (dynamic)(o.GetComponent<LionAI>() ?? (Component)o.GetComponent<LionAI1>()))
+            .Where(ai => ai.Bullet == 0).OrderBy(ai => Vector3.Distance(ai.transform.position, player)).FirstOrDefault();
+        if (target == null) return false;
+        target.Bullet++;
+        return true;
+    }
+
+    static void Show()
+    {
+        Console.WriteLine("[frame " + frame + "] " + PlayerLoop.SceneName + " timeScale " + Time.timeScale);
+        Console.WriteLine("  on: " + string.Join(", ", Scenes.Switched.Where(o => o.activeSelf).Select(o => o.name)));
+        Console.WriteLine("  texts: " + string.Join(" | ", PlayerLoop.objects.Select(o => o.GetComponent<Text>()).Where(t => t != null).Select(t => t.gameObject.name + " \"" + t.text + "\"")));
+        foreach (GameObject lion in Lions()) Console.WriteLine("  " + lion.name + " at " + lion.transform.position + " " + lion.GetComponent<Animation>().playing);
+    }
+}
