@@ -21,10 +21,11 @@ public static class Program
     public static void Do(string command)
     {
         int frames;
+        Action input = null;
         if (int.TryParse(command, out frames)) { }
         else if (command == "gizmos") PlayerLoop.Send("OnDrawGizmos");
-        // A click or a shot is taken within a frame, whose Updates then follow.
-        else if (command == "shoot" ? Shoot() : Press(command)) frames = 1;
+        // A click or a shot is taken within a frame, after its Starts and before its Updates.
+        else if ((input = command == "shoot" ? Shoot() : Click(command)) != null) frames = 1;
         else
         {
             Console.WriteLine("no such command or button here: " + command);
@@ -33,7 +34,7 @@ public static class Program
         // A long run also shows its state once each second of frames.
         for (int i = 1; i <= frames && !PlayerLoop.Quit; i++)
         {
-            PlayerLoop.Step();
+            PlayerLoop.Step(i == 1 ? input : null);
             frame++;
             if (i % 60 == 0 && i < frames) Show();
         }
@@ -41,33 +42,30 @@ public static class Program
     }
 
     // A button's click: the handler of that name on the scene's script that has it.
-    static bool Press(string handler)
+    static Action Click(string handler)
     {
         foreach (GameObject o in PlayerLoop.objects.ToArray())
         {
             foreach (MonoBehaviour script in o.parts.OfType<MonoBehaviour>())
             {
                 MethodInfo method = script.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                if (method == null) continue;
-                method.Invoke(script, null);
-                return true;
+                if (method != null) return () => method.Invoke(script, null);
             }
         }
-        return false;
+        return null;
     }
 
     static GameObject[] Lions() { return PlayerLoop.objects.Where(o => o.active && o.GetComponent<NavMeshAgent>() != null).ToArray(); }
 
     // The player's gun, another asset: a hit adds 1 to Bullet of the nearest living lion.
-    static bool Shoot()
+    static Action Shoot()
     {
         GameObject manager = GameObject.Find("GameManager");
         Vector3 player = manager ? manager.GetComponent<GameManager>().Player.transform.position : new Vector3();
         dynamic target = Lions().Select(o => (dynamic)(o.GetComponent<LionAI>() ?? (Component)o.GetComponent<LionAI1>()))
             .Where(ai => ai.Bullet == 0).OrderBy(ai => Vector3.Distance(ai.transform.position, player)).FirstOrDefault();
-        if (target == null) return false;
-        target.Bullet++;
-        return true;
+        if (target == null) return null;
+        return () => target.Bullet++;
     }
 
     static void Show()

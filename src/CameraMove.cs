@@ -28,17 +28,15 @@ public class CameraMove : MonoBehaviour {
         }
         else if (Vector3.Distance(transform.position, p2.transform.position) < 1)
         {
-            // Here the arguments are in the reverse order from the p1 branch, so the step runs
-            // from p3 toward the current position.
-            transform.position = Vector3.MoveTowards(p3.transform.position, transform.position, speed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, p3.transform.position, speed * Time.deltaTime);
         }
         else if (Vector3.Distance(transform.position, p3.transform.position) < 1)
         {
-            transform.position = Vector3.MoveTowards(p4.transform.position, transform.position, speed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, p4.transform.position, speed * Time.deltaTime);
         }
         else if (Vector3.Distance(transform.position, p4.transform.position) < 1)
         {
-            transform.position = Vector3.MoveTowards(p1.transform.position, transform.position, speed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, p1.transform.position, speed * Time.deltaTime);
         }
 	}
 }

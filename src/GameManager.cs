@@ -106,6 +106,7 @@ public class GameManager : MonoBehaviour {
     public void StartB()
     {
         Panel = "Gamepanel";
+        Time.timeScale = 1;
         Audio.PlayOneShot(ButtonPress, 0.7f);
     }
     public void Resume()

@@ -277,8 +277,9 @@ namespace UnityEngine
             scenes[index].Value();
         }
 
-        /// <summary>One frame: Start where due, Update, coroutines and timed Destroys, then a LoadLevel asked for.</summary>
-        public static void Step()
+        /// <summary>One frame: Start where due, the input (a click) if any, Update, coroutines and timed
+        /// Destroys, then a LoadLevel asked for.</summary>
+        public static void Step(Action input = null)
         {
             foreach (Component part in Parts())
             {
@@ -288,6 +289,7 @@ namespace UnityEngine
                     Send(part, "Start");
                 }
             }
+            if (input != null) input();
             foreach (Component part in Parts())
             {
                 if (part.started) Send(part, "Update");
