@@ -28,7 +28,7 @@ public static class Program
         else if ((input = command == "shoot" ? Shoot() : Click(command)) != null) frames = 1;
         else
         {
-            Console.WriteLine("no such command or button here: " + command);
+            Console.WriteLine(command == "shoot" ? "no lion to shoot" : "no such command or button here: " + command);
             return;
         }
         // A long run also shows its state once each second of frames.
