@@ -74,5 +74,7 @@ public static class Program
         Console.WriteLine("  on: " + string.Join(", ", Scenes.Switched.Where(o => o.activeSelf).Select(o => o.name)));
         Console.WriteLine("  texts: " + string.Join(" | ", PlayerLoop.objects.Select(o => o.GetComponent<Text>()).Where(t => t != null).Select(t => t.gameObject.name + " \"" + t.text + "\"")));
         foreach (GameObject lion in Lions()) Console.WriteLine("  " + lion.name + " at " + lion.transform.position + " " + lion.GetComponent<Animation>().playing);
+        GameObject cam = GameObject.Find("Main Camera");
+        if (cam) Console.WriteLine("  Main Camera at " + cam.transform.position);
     }
 }

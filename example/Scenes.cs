@@ -79,15 +79,14 @@ public static class Scenes
         music.MusicOn = Switch("MusicOn");
         music.MusicOff = Switch("MusicOff");
 
-        // The corners of a square of side 1.5, so that the camera leaves one point's 1 unit and is
-        // already within 1 of the next.
+        // The corners of a square of side 5.
         CameraMove cam = Add<CameraMove>("Main Camera");
         cam.Cam = cam.gameObject;
         cam.speed = 1;
         cam.p1 = Make("p1");
-        cam.p2 = Make("p2", 1.5f);
-        cam.p3 = Make("p3", 1.5f, 1.5f);
-        cam.p4 = Make("p4", 0, 1.5f);
+        cam.p2 = Make("p2", 5);
+        cam.p3 = Make("p3", 5, 5);
+        cam.p4 = Make("p4", 0, 5);
         Add<GoogleAnalytics>("GoogleAnalytics");
     }
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the camera around four points p1 to p4, advancing only while it sits within 1 unit of one
-/// of them.
+/// Moves the camera around four points p1 to p4, heading for the point after the last one it came
+/// within 1 unit of.
 /// </summary>
 public class CameraMove : MonoBehaviour {
 
@@ -12,6 +12,7 @@ public class CameraMove : MonoBehaviour {
     public GameObject p4;
     public GameObject Cam;
     public float speed; 
+    private GameObject next;
 
     void Start () {
         transform.position = Vector3.Lerp (transform.position, p1.transform.position, Time.deltaTime); 
@@ -24,19 +25,20 @@ public class CameraMove : MonoBehaviour {
         // earlier one wins.
         if (Vector3.Distance(transform.position, p1.transform.position) < 1)
         {
-            transform.position = Vector3.MoveTowards(transform.position, p2.transform.position, speed * Time.deltaTime);
+            next = p2;
         }
         else if (Vector3.Distance(transform.position, p2.transform.position) < 1)
         {
-            transform.position = Vector3.MoveTowards(transform.position, p3.transform.position, speed * Time.deltaTime);
+            next = p3;
         }
         else if (Vector3.Distance(transform.position, p3.transform.position) < 1)
         {
-            transform.position = Vector3.MoveTowards(transform.position, p4.transform.position, speed * Time.deltaTime);
+            next = p4;
         }
         else if (Vector3.Distance(transform.position, p4.transform.position) < 1)
         {
-            transform.position = Vector3.MoveTowards(transform.position, p1.transform.position, speed * Time.deltaTime);
+            next = p1;
         }
+        if (next) transform.position = Vector3.MoveTowards(transform.position, next.transform.position, speed * Time.deltaTime);
 	}
 }
