@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour {
         Killed = Score.LionKilled;
         Waves.text = "" + Killed;
         ScoreText.text = " " + Score.score;
-        TimerText.text = "" + Score.minutes + ":" + Mathf.RoundToInt(Score.seconds);
+        TimerText.text = "" + Score.minutes + ":" + Mathf.Floor(Score.seconds);
        
 
         // Needs a WaveSpawner on this same object; GetComponent runs every frame.

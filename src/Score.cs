@@ -36,7 +36,7 @@ public class Score : MonoBehaviour {
 
         timer = timer + Time.deltaTime;
         minutes = Mathf.Floor(timer / 60);
-        // Example: if timer is 125.4, minutes is 2 and seconds is 5.4, which rounds to show as 2:5
+        // Example: if timer is 125.4, minutes is 2 and seconds is 5.4, which shows as 2:5
         // with no padding zero.
         seconds = timer % 60;
 
@@ -63,6 +63,6 @@ public class Score : MonoBehaviour {
         lionKilledText.text = "LION KILLED : " + LionKilled;
         ScoreText.text = "YOUR SCORES : "+ score;
         HighScoreText.text = "HIGHEST SCORE : "+HighScore;
-        TimeText.text = "TIME DURATION : " + minutes + ":" +Mathf.RoundToInt(seconds);
+        TimeText.text = "TIME DURATION : " + minutes + ":" +Mathf.Floor(seconds);
 	}
 }

@@ -85,7 +85,7 @@ public class JobTests
         Assert.True(Find("StartGamePanel"));
         Assert.Null(Find("Player"));
         Run("StartB");
-        Run("60");
+        Run("80");
         Assert.Equal(1, Time.timeScale);
         Assert.True(Find("Gamepanel") && Find("Player") && !Find("StartGamePanel"));
         Assert.Equal("0:1", Text("TimerText"));
