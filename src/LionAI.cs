@@ -4,7 +4,8 @@ using UnityEngine.Advertisements;
 
 /// <summary>
 /// Lion state comes from rate, a countdown in seconds: wander while 15 or more, roar between 10 and
-/// 15, wander again above 0, then charge. A Bullet value of 1 or more kills it.
+/// 15, wander again above 0, then charge; it charges at once when the player is within 10 units. A
+/// Bullet value of 1 or more kills it.
 /// </summary>
 public class LionAI : MonoBehaviour {
 
@@ -23,6 +24,10 @@ public class LionAI : MonoBehaviour {
     public AudioSource Audio;
 
     public int togel = 1;
+    // Set when the roar starts and at the first attack, so that the roar, the attack's sound and
+    // the GameOver coroutine each start once.
+    private bool roared;
+    private bool attacked;
 
     void Start()
     {
@@ -58,7 +63,7 @@ public class LionAI : MonoBehaviour {
     {
         if (Bullet == 0)
           {
-             if(rate >= 15)
+             if(rate >= 15 && Vector3.Distance(transform.position, player.transform.position) >= 10)
              {
                 if (Vector3.Distance(transform.position, WayPoints[index].transform.position) > 2)
                 {
@@ -74,17 +79,16 @@ public class LionAI : MonoBehaviour {
                     index = Random.Range(0, WayPoints.Length);
                 }
              }
-             else if(rate < 15 && rate > 10)
+             else if(rate < 15 && rate > 10 && Vector3.Distance(transform.position, player.transform.position) >= 10)
              {
-                // Runs every frame in this band, so the roar clip starts again on each frame for
-                // about five seconds.
-                Audio.PlayOneShot(Roar, 0.7f);
+                if (!roared) Audio.PlayOneShot(Roar, 0.7f);
+                roared = true;
                 agent.SetDestination(transform.position);
                 GetComponent<Animation>().CrossFade("roar", 1f);
                 agent.speed = 0f;
                 rate -= Time.deltaTime;
              }
-             else if(rate <= 10 && rate > 0)
+             else if(rate <= 10 && rate > 0 && Vector3.Distance(transform.position, player.transform.position) >= 10)
              {
                 agent.SetDestination(WayPoints[index].transform.position);
                 GetComponent<Animation>().CrossFade("walk", 1f);
@@ -99,14 +103,13 @@ public class LionAI : MonoBehaviour {
                     GetComponent<Animation>().CrossFade("run", 1f);
                     agent.speed = 6f;
                 }
-                else if (Vector3.Distance(transform.position, player.transform.position) <= 7)
+                else if (Vector3.Distance(transform.position, player.transform.position) <= 7 && !attacked)
                 {
                     agent.SetDestination(player.transform.position);
                     GetComponent<Animation>().CrossFade("jumpAttack", 1f);
                     agent.speed = 0f;
                     Audio.PlayOneShot(GameOverSound, 0.7f);
-                    // Triggered on every frame while in range, so many GameOver coroutines can be
-                    // queued.
+                    attacked = true;
                     StartCoroutine("GameOver");
                 }
              }

@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 
 /// <summary>
 /// Level 2 lion: the same as LionAI without the roar stage; it wanders while rate is 0 or more,
-/// then charges.
+/// then charges, or at once when the player is within 10 units.
 /// </summary>
 public class LionAI1 : MonoBehaviour {
 
@@ -23,6 +23,8 @@ public class LionAI1 : MonoBehaviour {
     public AudioSource Audio;
 
     public int togel = 1;
+    // Set by the first attack, so that its sound and the GameOver coroutine start once.
+    private bool attacked;
 
     void Start()
     {
@@ -57,7 +59,7 @@ public class LionAI1 : MonoBehaviour {
     {
         if (Bullet == 0)
         {
-            if (rate >= 0)
+            if (rate >= 0 && Vector3.Distance(transform.position, player.transform.position) >= 10)
             {
                 if (Vector3.Distance(transform.position, WayPoints[index].transform.position) > 2)
                 {
@@ -81,14 +83,13 @@ public class LionAI1 : MonoBehaviour {
                     GetComponent<Animation>().CrossFade("run", 1f);
                     agent.speed = 6f;
                 }
-                else if (Vector3.Distance(transform.position, player.transform.position) <= 7)
+                else if (Vector3.Distance(transform.position, player.transform.position) <= 7 && !attacked)
                 {
                     agent.SetDestination(player.transform.position);
                     GetComponent<Animation>().CrossFade("jumpAttack", 1f);
                     agent.speed = 0f;
                     Audio.PlayOneShot(GameOverSound, 0.7f);
-                    // Started once per frame while in range; each run sets the panel again and may
-                    // show an ad.
+                    attacked = true;
                     StartCoroutine("GameOver");
                 }
             }

@@ -177,14 +177,15 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    /// <summary>There is no sound device here: an AudioSource only keeps its state.</summary>
+    /// <summary>There is no sound device here: an AudioSource only keeps its state and counts its one-shots.</summary>
     public class AudioSource : Component
     {
         public bool mute;
         public bool isPlaying { get; private set; }
+        internal int oneShots;
         public void Play() { isPlaying = true; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots++; }
     }
 
     public static class AudioListener

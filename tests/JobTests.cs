@@ -198,9 +198,10 @@ public class JobTests
         ai.rate = 20;
         Run("1");
         Assert.Equal("walk", animation.playing);
-        ai.rate = 12;
-        Run("1");
+        ai.rate = 14;
+        Run("60");
         Assert.Equal("roar", animation.playing);
+        Assert.Equal(1, lion.GetComponent<AudioSource>().oneShots);
         ai.rate = 0;
         Run("1");
         Assert.Equal("run", animation.playing);
@@ -211,6 +212,7 @@ public class JobTests
         Run("20");
         Assert.True(Find("GameOverPanel") && !Find("Gamepanel"));
         Assert.Equal(0, Time.timeScale);
+        Assert.Equal(2, lion.GetComponent<AudioSource>().oneShots);
 
         lion = FirstLion(2);
         Run("shoot");
@@ -237,7 +239,11 @@ public class JobTests
         Assert.Equal("run", lion.GetComponent<Animation>().playing);
         float before = Vector3.Distance(lion.transform.position, ai.player.transform.position);
         Run("1");
-        Assert.Equal(before - 0.1f, Vector3.Distance(lion.transform.position, ai.player.transform.position), 3);
+        Assert.Equal(before - 0.1f, Vector3.Distance(lion.transform.position, ai.player.transform.position), 0.001f);
+        for (int i = 0; i < 600 && lion.GetComponent<Animation>().playing != "jumpAttack"; i++) PlayerLoop.Step();
+        Run("130");
+        Assert.True(Find("GameOverPanel"));
+        Assert.Equal(1, lion.GetComponent<AudioSource>().oneShots);
     }
 
     [Fact]
