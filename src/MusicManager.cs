@@ -19,23 +19,23 @@ public class MusicManager : MonoBehaviour {
         // first run, is stored as "True". This ensures one of the branches in Update matches.
         if (PlayerPrefs.GetString("MusicOn") == "False")
         {
-            PlayerPrefs.SetString("MusicOn", ("False"));
+            PlayerPrefs.SetString("MusicOn", "False");
             PlayerPrefs.Save();
         }
         else
         {
-            PlayerPrefs.SetString("MusicOn", ("True"));
+            PlayerPrefs.SetString("MusicOn", "True");
             PlayerPrefs.Save();
         }
         
         if (PlayerPrefs.GetString("SoundOn") == "False")
         {
-            PlayerPrefs.SetString("SoundOn", ("False"));
+            PlayerPrefs.SetString("SoundOn", "False");
             PlayerPrefs.Save();
         }
         else
         {
-            PlayerPrefs.SetString("SoundOn", ("True"));
+            PlayerPrefs.SetString("SoundOn", "True");
             PlayerPrefs.Save();
         }
     }
@@ -95,14 +95,14 @@ public class MusicManager : MonoBehaviour {
         {
             SoundOn.gameObject.SetActive(false);
             SoundOff.gameObject.SetActive(true);
-            PlayerPrefs.SetString("SoundOn", ("False"));
+            PlayerPrefs.SetString("SoundOn", "False");
             PlayerPrefs.Save();
         }
         else if (PlayerPrefs.GetString("SoundOn") == "False")
         {
             SoundOn.gameObject.SetActive(true);
             SoundOff.gameObject.SetActive(false);
-            PlayerPrefs.SetString("SoundOn", ("True"));
+            PlayerPrefs.SetString("SoundOn", "True");
             PlayerPrefs.Save();
         }
     }
@@ -112,14 +112,14 @@ public class MusicManager : MonoBehaviour {
         {
             MusicOn.gameObject.SetActive(false);
             MusicOff.gameObject.SetActive(true);
-            PlayerPrefs.SetString("MusicOn", ("False"));
+            PlayerPrefs.SetString("MusicOn", "False");
             PlayerPrefs.Save();
         }
         else if (PlayerPrefs.GetString("MusicOn") == "False")
         {
             MusicOn.gameObject.SetActive(true);
             MusicOff.gameObject.SetActive(false);
-            PlayerPrefs.SetString("MusicOn", ("True"));
+            PlayerPrefs.SetString("MusicOn", "True");
             PlayerPrefs.Save();
         }
     }
