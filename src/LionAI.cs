@@ -63,7 +63,8 @@ public class LionAI : MonoBehaviour {
     {
         if (Bullet == 0)
           {
-             if(rate >= 15 && Vector3.Distance(transform.position, player.transform.position) >= 10)
+             PlayerDist = Vector3.Distance(transform.position, player.transform.position);
+             if(rate >= 15 && PlayerDist >= 10)
              {
                 if (Vector3.Distance(transform.position, WayPoints[index].transform.position) > 2)
                 {
@@ -79,7 +80,7 @@ public class LionAI : MonoBehaviour {
                     index = Random.Range(0, WayPoints.Length);
                 }
              }
-             else if(rate < 15 && rate > 10 && Vector3.Distance(transform.position, player.transform.position) >= 10)
+             else if(rate < 15 && rate > 10 && PlayerDist >= 10)
              {
                 if (!roared) Audio.PlayOneShot(Roar, 0.7f);
                 roared = true;
@@ -88,14 +89,14 @@ public class LionAI : MonoBehaviour {
                 agent.speed = 0f;
                 rate -= Time.deltaTime;
              }
-             else if(rate <= 10 && rate > 0 && Vector3.Distance(transform.position, player.transform.position) >= 10)
+             else if(rate <= 10 && rate > 0 && PlayerDist >= 10)
              {
                 agent.SetDestination(WayPoints[index].transform.position);
                 GetComponent<Animation>().CrossFade("walk", 1f);
                 agent.speed = 1f;
                 rate -= Time.deltaTime;
              }
-             else if(rate <= 0 || Vector3.Distance(transform.position,player.transform.position) < 10)
+             else if(rate <= 0 || PlayerDist < 10)
              {
                 if (Vector3.Distance(transform.position, player.transform.position) > 7)
                 {

@@ -59,7 +59,8 @@ public class LionAI1 : MonoBehaviour {
     {
         if (Bullet == 0)
         {
-            if (rate >= 0 && Vector3.Distance(transform.position, player.transform.position) >= 10)
+            PlayerDist = Vector3.Distance(transform.position, player.transform.position);
+            if (rate >= 0 && PlayerDist >= 10)
             {
                 if (Vector3.Distance(transform.position, WayPoints[index].transform.position) > 2)
                 {
@@ -75,7 +76,7 @@ public class LionAI1 : MonoBehaviour {
                     index = Random.Range(0, WayPoints.Length);
                 }
             }
-            else if (rate <= 0 || Vector3.Distance(transform.position, player.transform.position) < 10)
+            else if (rate <= 0 || PlayerDist < 10)
             {
                 if (Vector3.Distance(transform.position, player.transform.position) > 7)
                 {
